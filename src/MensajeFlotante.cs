@@ -1,11 +1,7 @@
-using Assets.Scripts.ScriptableObjects;
-using Assets.Scripts.Scripts.Engine.Data;
-using Assets.Scripts.Scripts.Engine.Logic;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
