@@ -304,8 +304,8 @@ public class JuegoManager : MonoBehaviour
             // level unlocks nothing.
             if (config.NivelMax < nivel)
             {
-                uimanager.SetSkinNivel(nivel, config);
                 config.NivelMax = nivel;
+                uimanager.SetSkinNivel(nivel, config);
                 uimanager.OcultarCandados();
             }
             config.Nivel = nivel;
@@ -543,8 +543,7 @@ public class JuegoManager : MonoBehaviour
         else
         {
             config.Sonido = true;
-            // Music is switched off in both branches, so this toggle only changes sound effects.
-            config.Musica = false;
+            config.Musica = true;
             uimanager.icoSonido.sprite = Resources.Load("Imagenes/btn_sonido_on", typeof(Sprite)) as Sprite;
         }
         audio.sonidoON = config.Sonido;
