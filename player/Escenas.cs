@@ -37,9 +37,9 @@ public static class Escenas
 		return Objeto(nombre, padre).AddComponent<EasyFontTextMesh>();
 	}
 
-	static SpriteRenderer Imagen(string nombre, GameObject padre, string sprite, float x = 0, float y = 0)
+	static SpriteRenderer Imagen(string nombre, GameObject padre, string sprite)
 	{
-		SpriteRenderer r = Objeto(nombre, padre, x, y).AddComponent<SpriteRenderer>();
+		SpriteRenderer r = Objeto(nombre, padre).AddComponent<SpriteRenderer>();
 		r.sprite = Resources.Load(sprite, typeof(Sprite)) as Sprite;
 		return r;
 	}

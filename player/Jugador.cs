@@ -45,7 +45,7 @@ public static class Jugador
 		Type tipo = typeof(JuegoManager).Assembly.GetType(tm[0]);
 		Component c = tipo == null ? null : Motor.Activos().Select(o => o.GetComponent(tipo)).FirstOrDefault(x => x != null);
 		MethodInfo m = c?.GetType().GetMethod(tm[1]);
-		if (m == null)
+		if (m == null || m.GetParameters().Length != p.Length - 1)
 		{
 			Console.WriteLine("? click " + orden);
 			return;

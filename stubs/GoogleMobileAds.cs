@@ -10,7 +10,7 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{

@@ -237,7 +237,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Space, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 	public struct Touch { public TouchPhase phase; }
 
 	public static class Input

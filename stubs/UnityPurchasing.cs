@@ -5,10 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable }
+	public enum ProductType { NonConsumable }
 	public enum InitializationFailureReason { PurchasingUnavailable }
 	public enum PurchaseFailureReason { PaymentDeclined }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
 	public interface IStoreListener
 	{
