@@ -32,8 +32,9 @@ public class AdsUnityManager : MonoBehaviour {
 			return;
 		}
 
-		// If no ad is ready the method returns without calling back, so the game gets no reply.
+		// If no ad is ready the game is told at once that the video was not seen.
 		if (!Advertisement.IsReady()) {
+			juego.VideoFinPartidaVisto(false);
 			return;
 		}
 

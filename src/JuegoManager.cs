@@ -176,9 +176,9 @@ public class JuegoManager : MonoBehaviour
     public void Inicializar()
     {
         uimanager.isCountdown = false;
-        // When an ad is due, none of the reset below runs here; VideoFinPartidaVisto calls
-        // Inicializar again afterwards, when contAds is already 0.
-        if (contAds > adsEach)
+        // When an ad is due and ads are on, none of the reset below runs here; VideoFinPartidaVisto
+        // calls Inicializar again afterwards, when contAds is already 0.
+        if (ads && contAds > adsEach)
         {
             contAds = 0;
             if (ads)
@@ -353,9 +353,9 @@ public class JuegoManager : MonoBehaviour
 
     private void MostrarCompleteDelay()
     {
-        // This uses the same ad rule as Inicializar; when an ad is due, the completion popup is
-        // skipped and the reset waits for the video callback.
-        if (contAds > adsEach)
+        // This uses the same ad rule as Inicializar; when an ad is due and ads are on, the
+        // completion popup is skipped and the reset waits for the video callback.
+        if (ads && contAds > adsEach)
         {
             contAds = 0;
             if (ads)

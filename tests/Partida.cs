@@ -17,9 +17,14 @@ static class Partida
 {
 	public static StringWriter salida;
 
-	public static void Iniciar(string config = null, string cultura = "en-US", float esperar = 1, bool infoFalla = false)
+	public static void Iniciar(string config = null, string cultura = "en-US", float esperar = 1, bool infoFalla = false, string info = null)
 	{
 		Escenas.direccionInfo = infoFalla ? "file:///no-existe/info.json" : Escenas.INFO;
+		if (info != null)
+		{
+			Escenas.direccionInfo = "file://" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+			File.WriteAllText(Escenas.direccionInfo.Substring(7), info);
+		}
 		PlayerPrefs.fichero = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 		if (config != null) PlayerPrefs.SetString("Configuracion", config);
 		CultureInfo.CurrentUICulture = new CultureInfo(cultura);

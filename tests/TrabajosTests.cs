@@ -1,4 +1,6 @@
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
@@ -118,6 +120,25 @@ public class TrabajosTests
 		Assert.Contains("Vídeo: videofinpartida", salida.ToString());
 		Assert.Contains("Analytics: Publi completa=True", salida.ToString());
 		Assert.True(Activo("Nave") && UI.canvasBotones.enabled);
+
+		// With no ad ready, the round that is due one is reset without it.
+		typeof(Advertisement).GetField("iniciado", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Perder(3);
+		Assert.True(Activo("Nave") && UI.canvasBotones.enabled);
+	}
+
+	[Fact]
+	public void ConLosAnunciosApagadosEnElServidorSeReiniciaYSeCompletaSinVideo()
+	{
+		Iniciar(info: "{\"AdsEach\":0,\"Ads\":false}");
+		Perder(1);
+		Assert.True(Activo("Nave") && UI.canvasBotones.enabled);
+		Jugar(chocar: false);
+		Ordenes("wait 2.5");
+		Assert.Equal(("Level 1", "Completed"), (Texto("txtCompletado1"), Texto("txtCompletado2")));
+		Ordenes("wait 2.5");
+		Assert.Equal("Level 2", Texto("txtNivel"));
+		Assert.DoesNotContain("Vídeo", salida.ToString());
 	}
 
 	[Fact]
