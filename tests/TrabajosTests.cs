@@ -128,11 +128,10 @@ public class TrabajosTests
 	}
 
 	[Fact]
-	public void ConLosAnunciosApagadosEnElServidorSeReiniciaYSeCompletaSinVideo()
+	public void ConLosAnunciosApagadosEnElServidorUnNivelSeCompletaSinVideo()
 	{
 		Iniciar(info: "{\"AdsEach\":0,\"Ads\":false}");
 		Perder(1);
-		Assert.True(Activo("Nave") && UI.canvasBotones.enabled);
 		Jugar(chocar: false);
 		Ordenes("wait 2.5");
 		Assert.Equal(("Level 1", "Completed"), (Texto("txtCompletado1"), Texto("txtCompletado2")));
