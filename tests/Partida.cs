@@ -22,8 +22,9 @@ static class Partida
 		Escenas.direccionInfo = infoFalla ? "file:///no-existe/info.json" : Escenas.INFO;
 		if (info != null)
 		{
-			Escenas.direccionInfo = "file://" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-			File.WriteAllText(Escenas.direccionInfo.Substring(7), info);
+			string fichero = Path.GetTempFileName();
+			File.WriteAllText(fichero, info);
+			Escenas.direccionInfo = "file://" + fichero;
 		}
 		PlayerPrefs.fichero = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 		if (config != null) PlayerPrefs.SetString("Configuracion", config);
