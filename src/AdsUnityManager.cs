@@ -98,21 +98,21 @@ public class AdsUnityManager : MonoBehaviour {
 			parametros.Add("completa",true);
 			parametros.Add("error", string.Empty);
 			Analytics.CustomEvent (v, parametros);
-			juego.VideovideoContinuarVisto(true);
+			juego.VideoContinuarVisto(true);
 		} else if(result == ShowResult.Skipped) {
 			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "cancelado");
 			Analytics.CustomEvent (v, parametros);
-			juego.VideovideoContinuarVisto(false);
+			juego.VideoContinuarVisto(false);
 		} else if(result == ShowResult.Failed) {
 			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "fallo al reproducir");
 			Analytics.CustomEvent (v, parametros);			
-			juego.VideovideoContinuarVisto(false);
+			juego.VideoContinuarVisto(false);
 		}
 	}
 }

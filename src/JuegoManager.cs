@@ -474,7 +474,7 @@ public class JuegoManager : MonoBehaviour
         }
     }
 
-    public void VideovideoContinuarVisto(bool visto)
+    public void VideoContinuarVisto(bool visto)
     {
         // revivir is set to 2 so the next GameOver rolls it again instead of leaving it at -1.
         revivir = 2;
