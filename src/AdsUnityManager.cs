@@ -51,26 +51,23 @@ public class AdsUnityManager : MonoBehaviour {
 	/// </summary>
 	void HandleShowResultFinPartida(ShowResult result) {
 		if(result == ShowResult.Finished) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",true);
 			parametros.Add("error", string.Empty);
-			Analytics.CustomEvent (v, parametros);
+			Analytics.CustomEvent ("Publi", parametros);
 			
 			juego.VideoFinPartidaVisto(true);
 		} else if(result == ShowResult.Skipped) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "cancelado");
-			Analytics.CustomEvent (v, parametros);
+			Analytics.CustomEvent ("Publi", parametros);
 			juego.VideoFinPartidaVisto(false);
 		} else if(result == ShowResult.Failed) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "fallo al reproducir");
-			Analytics.CustomEvent (v, parametros);
+			Analytics.CustomEvent ("Publi", parametros);
 			juego.VideoFinPartidaVisto(false);
 		}
 	}
@@ -93,25 +90,22 @@ public class AdsUnityManager : MonoBehaviour {
 	void HandleShowResultContinuar(ShowResult result) {
 		
 		if(result == ShowResult.Finished) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",true);
 			parametros.Add("error", string.Empty);
-			Analytics.CustomEvent (v, parametros);
+			Analytics.CustomEvent ("Publi", parametros);
 			juego.VideoContinuarVisto(true);
 		} else if(result == ShowResult.Skipped) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "cancelado");
-			Analytics.CustomEvent (v, parametros);
+			Analytics.CustomEvent ("Publi", parametros);
 			juego.VideoContinuarVisto(false);
 		} else if(result == ShowResult.Failed) {
-			string v = "Publi";		
 			var parametros = new Dictionary<string, object>();
 			parametros.Add("completa",false);
 			parametros.Add("error", "fallo al reproducir");
-			Analytics.CustomEvent (v, parametros);			
+			Analytics.CustomEvent ("Publi", parametros);			
 			juego.VideoContinuarVisto(false);
 		}
 	}
