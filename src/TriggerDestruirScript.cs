@@ -14,10 +14,10 @@ public class TriggerDestruirScript : MonoBehaviour {
 
 
 
-			GameObject explosion2 = Instantiate(Resources.Load("Prefabs/Explosion Barrera") as GameObject);
-			explosion2.transform.position = coll.gameObject.transform.position;
-			explosion2.transform.rotation = coll.gameObject.transform.rotation;
-			explosion2.SetActive(true);
+			GameObject explosion = Instantiate(Resources.Load("Prefabs/Explosion Barrera") as GameObject);
+			explosion.transform.position = coll.gameObject.transform.position;
+			explosion.transform.rotation = coll.gameObject.transform.rotation;
+			explosion.SetActive(true);
 
 			Destroy(coll.gameObject);
 		}
