@@ -23,7 +23,7 @@ public static class Patrones {
 		
 		Patron p = new Patron();
 
-		int ramdomHuecos = 0;
+		int randomHuecos = 0;
 		int contadorHuecos = 0;
 		int carril = -1;
 		int carrilAnterior = -1;
@@ -35,10 +35,10 @@ public static class Patrones {
 		for (int i = 0; i < nivel; i++) {
 
 			// Barriers come in groups of 1 to 6, cut short so the last group ends at nivel.
-			if (contadorHuecos == ramdomHuecos) {
-				ramdomHuecos = r.Next(1, 7);
-				if ( nivel-i < ramdomHuecos ){
-					ramdomHuecos = nivel-i;
+			if (contadorHuecos == randomHuecos) {
+				randomHuecos = r.Next(1, 7);
+				if ( nivel-i < randomHuecos ){
+					randomHuecos = nivel-i;
 				}
 				contadorHuecos = 0;
 			}
@@ -91,7 +91,7 @@ public static class Patrones {
 			}
 			contadorHuecos++;
 
-			if(contadorHuecos == ramdomHuecos) {
+			if(contadorHuecos == randomHuecos) {
 				// After each group a gap of 4 is added before the next barrier.
 				sumaTotal += 4;
 			}
